@@ -1,8 +1,7 @@
 using UnityEngine.SceneManagement;
 using UnityEngine;
-using BH.Core.Base;
+using GALBENO.Core.Base;
 using UnityEngine.UI;
-using BH.Core.Utility;
 using DG.Tweening;
 
 public class FakeViewManager : BaseView
