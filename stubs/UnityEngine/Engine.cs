@@ -50,7 +50,7 @@ namespace UnityEngine
         /// <summary>
         /// Builds objects as a scene file holds them: Awake runs once all of them are set up.
         /// </summary>
-        public static void Build(Action build)
+        static void Build(Action build)
         {
             bool outer = building;
             building = true;
@@ -118,7 +118,7 @@ namespace UnityEngine
             List<MonoBehaviour> scripts = objects.Where(obj => obj.activeInHierarchy).SelectMany(obj => obj.GetComponents<MonoBehaviour>()).ToList();
             foreach (string message in new[] { "Start", "FixedUpdate", "Update" })
             {
-                foreach (MonoBehaviour script in scripts.Where(s => s && s.isActiveAndEnabled && (message != "Start" || !s.started)))
+                foreach (MonoBehaviour script in scripts.Where(s => s && s.isActiveAndEnabled && s.started == (message != "Start")))
                 {
                     script.started = true;
                     script.Call(message);
