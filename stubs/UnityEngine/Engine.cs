@@ -20,8 +20,7 @@ namespace UnityEngine
         public static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         /// <summary>The prefabs that Resources loads, by path.</summary>
         public static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-        static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> routines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
-        static readonly Dictionary<IEnumerator, float> waits = new Dictionary<IEnumerator, float>();
+        static readonly List<Routine> routines = new List<Routine>();
         static readonly List<KeyValuePair<int, AsyncOperation>> loads = new List<KeyValuePair<int, AsyncOperation>>();
         static bool building;
 
@@ -124,8 +123,8 @@ namespace UnityEngine
                     script.Call(message);
                 }
             }
-            routines.RemoveAll(routine => !routine.Key);
-            foreach (var routine in routines.ToList().Where(r => r.Key && r.Key.gameObject.activeInHierarchy && Ready(r.Value)))
+            routines.RemoveAll(routine => !routine.owner);
+            foreach (Routine routine in routines.ToList().Where(r => r.owner && r.owner.gameObject.activeInHierarchy && r.Ready()))
             {
                 Step(routine);
             }
@@ -142,39 +141,47 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
-            var entry = new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine);
-            routines.Add(entry);
-            Step(entry);
+            var routine = new Routine { owner = owner, body = body };
+            routines.Add(routine);
+            Step(routine);
         }
 
-        static void Step(KeyValuePair<MonoBehaviour, IEnumerator> routine)
+        static void Step(Routine routine)
         {
             bool more = false;
-            Run(() => more = routine.Value.MoveNext());
+            Run(() => more = routine.body.MoveNext());
             if (!more)
             {
                 routines.Remove(routine);
             }
-            else if (routine.Value.Current is WaitForSeconds wait)
+            else if (routine.body.Current is WaitForSeconds wait)
             {
-                waits[routine.Value] = Time.time + wait.seconds;
+                routine.until = Time.time + wait.seconds;
             }
         }
 
-        static bool Ready(IEnumerator routine)
+        /// <summary>A running coroutine: its script, its body and when a WaitForSeconds ends.</summary>
+        class Routine
         {
-            switch (routine.Current)
+            public MonoBehaviour owner;
+            public IEnumerator body;
+            public float until;
+
+            public bool Ready()
             {
-                case AsyncOperation operation:
-                    return operation.isDone;
-                case CustomYieldInstruction instruction:
-                    return !instruction.keepWaiting;
-                case WaitForSeconds wait:
-                    return Time.time >= waits[routine];
-                default:
-                    return true;
+                switch (body.Current)
+                {
+                    case AsyncOperation operation:
+                        return operation.isDone;
+                    case CustomYieldInstruction instruction:
+                        return !instruction.keepWaiting;
+                    case WaitForSeconds:
+                        return Time.time >= until;
+                    default:
+                        return true;
+                }
             }
         }
 
