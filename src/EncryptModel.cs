@@ -181,7 +181,7 @@ public class EncryptModel
     {
         if (string.IsNullOrEmpty(passStr))
         {
-            computeEvents += delegate ()
+            computeEvents = delegate ()
             {
 
             };
@@ -248,9 +248,9 @@ public class EncryptModel
 
     public int GetEncryptInt(int originalInt)
     {
+        sum = originalInt;
         if (encryptEvents != null)
         {
-            sum = originalInt;
             encryptEvents();
         }
         return sum;
@@ -258,9 +258,9 @@ public class EncryptModel
 
     public int GetDecryptInt(int inputInt)
     {
+        sum = inputInt;
         if (decryptEvents != null)
         {
-            sum = inputInt;
             decryptEvents();
         }
         return sum;

@@ -51,6 +51,7 @@ public class FightGameData
 
     public void SetCookie(string lastPass)
     {
+        m_Token = GetCookie();
         m_Token.lastPass = lastPass;
 
         // Removing and then re-adding keeps passes unique and moves a repeat to the end: [a,b]

@@ -28,7 +28,7 @@ public class NetworkPath
     //广告回调
     public const string AdReward = webServerUrl + "callback/advCallback";
     //积分兑换获取token
-    public const string Intergral = @"http://exchange.integral.ink/Exchange/ec/extoken.shtml?cid={0}&token={1}";
+    public const string Intergral = @"https://exchange.integral.ink/Exchange/ec/extoken.shtml?cid={0}&token={1}";
       /// <summary>
       /// Built on webServerUrl like every endpoint except Intergral, so changing the base address
       /// moves it too.

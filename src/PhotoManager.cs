@@ -45,7 +45,7 @@ public class PhotoManager
 
         Debug.Log("NativeHandle::SettingAvaterFormMobile no handle at this Modlue");
         if (m_PhotoManagerObj == null) { return; }
-        (m_PhotoManagerObj as AndroidJavaObject).Call("SettingAvaterFormMobile", unityActivity, strObjectName, "SavePhoto");
+        (m_PhotoManagerObj as AndroidJavaObject).Call("SettingAvaterFormMobile", unityActivity, strObjectName, strFuncName);
     }
 
     public Texture2D SavePhoto(string base64)

@@ -17,6 +17,7 @@ public class ShareManager : MonoBehaviour {
     /// </summary>
     public static ShareManager instance;
     private string imgPath;
+    private string imgPathUrl;
     void Awake()
     {
         instance = this;
@@ -52,8 +53,8 @@ public class ShareManager : MonoBehaviour {
     public void ShareImage(string content, string imgUrl, string appName, string appUrl)
     {
         
-        // The picture is downloaded only while no local path is stored yet.
-        if (string.IsNullOrEmpty(imgPath))
+        // The picture is downloaded only while no local path is stored for this address yet.
+        if (string.IsNullOrEmpty(imgPath) || imgPathUrl != imgUrl)
         {
             // The share runs inside the callback, so imgPath has been set by WritePic before it is
             // read.
@@ -83,16 +84,21 @@ public class ShareManager : MonoBehaviour {
         using (WWW www = new WWW(imgUrl))
         {
             yield return www;
-            if (www.isDone)
+            if (www.isDone && string.IsNullOrEmpty(www.error))
             {
                 File.WriteAllBytes(Application.persistentDataPath + "/test.png", www.bytes);
                 imgPath = "file://" + Application.persistentDataPath + "/test.png";
+                imgPathUrl = imgUrl;
                 // The callback waits 0.02 seconds after the file is written.
                 yield return new WaitForSeconds(0.02f);
                 if (action != null)
                 {
                     action();
                 }
+            }
+            else
+            {
+                Debug.LogError(www.error);
             }
         }
     }

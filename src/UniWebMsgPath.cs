@@ -12,14 +12,14 @@ public class UniWebMsgPath
     /// <summary>
     /// SDK前端打开页面
     /// </summary>
-    public static string CS_Play = "close";
+    public static string CS_Play = "play";
     /// <summary>
     /// CS端向SDK算发送成绩
     /// </summary>
-    public static string CS_Submit = "close";
+    public static string CS_Submit = "submit";
 
     /// <summary>
     /// CS端向SDK获取上次成绩
     /// </summary>
-    public static string CS_GetLastPass = "close";
+    public static string CS_GetLastPass = "getLastPass";
 }

@@ -19,6 +19,10 @@ public class WebManager : MonoBehaviour {
     /// 上次打开链接
     /// </summary>
     string lastUrl = null;
+    /// <summary>
+    /// 当前消息回调
+    /// </summary>
+    UniWebView.ReceivedMessageDelegate receivedMessage = null;
 
     /// <summary>
     ///  awake
@@ -52,8 +56,9 @@ public class WebManager : MonoBehaviour {
         }
         if (_webView != null)
         {
+            SetReceivedMessage(onReceivedMessage);
+            _webView.autoShowWhenLoadComplete = isShow;
             _webView.Load(url);
-            _webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
         }
         else
         {
@@ -63,19 +68,20 @@ public class WebManager : MonoBehaviour {
             _webView.zoomEnable = false;
             _webView.url = url;
             _webView.OnReceivedMessage += onReceivedMessage;
+            receivedMessage = onReceivedMessage;
             _webView.OnLoadBegin += OnLoadBegin;
             _webView.OnLoadComplete += OnLoadComplete;
             _webView.autoShowWhenLoadComplete = isShow;
             _webView.Load(false);
-            //其他动画
-            if (isShow)
-            {
-                _webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
-            }
-            else
-            {
-                _webView.Hide(false, UniWebViewTransitionEdge.None, 0.4f, null);
-            }
+        }
+        //其他动画
+        if (isShow)
+        {
+            _webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
+        }
+        else
+        {
+            _webView.Hide(false, UniWebViewTransitionEdge.None, 0.4f, null);
         }
     }
 
@@ -150,17 +156,17 @@ public class WebManager : MonoBehaviour {
         }
         if (_webView != null)
         {
+            SetReceivedMessage(onReceivedMessage);
+            _webView.autoShowWhenLoadComplete = isShow;
             // The url is switched only when a different, non-null one is given; otherwise the data
             // is posted to the current url.
             if (_webView.url != url && url != null)
             {
                 _webView.Post(url, base64Str);
-                _webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
             }
             else
             {
                 _webView.Post(base64Str);
-                _webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
             }
         }
         else
@@ -173,19 +179,33 @@ public class WebManager : MonoBehaviour {
             _webView.zoomEnable = false;
             _webView.url = url;
             _webView.OnReceivedMessage += onReceivedMessage;
+            receivedMessage = onReceivedMessage;
             _webView.OnLoadBegin += OnLoadBegin;
             _webView.OnLoadComplete += OnLoadComplete;
             _webView.autoShowWhenLoadComplete = isShow;
             _webView.Post(base64Str);
-            //其他动画
-            if (isShow)
-            {
-                _webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
-            }
-            else
-            {
-                _webView.Hide(false, UniWebViewTransitionEdge.None, 0.4f, null);
-            }
+        }
+        //其他动画
+        if (isShow)
+        {
+            _webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
+        }
+        else
+        {
+            _webView.Hide(false, UniWebViewTransitionEdge.None, 0.4f, null);
+        }
+    }
+
+    /// <summary>
+    /// A given handler replaces the one the view has; null keeps it.
+    /// </summary>
+    void SetReceivedMessage(UniWebView.ReceivedMessageDelegate onReceivedMessage)
+    {
+        if (onReceivedMessage != null)
+        {
+            _webView.OnReceivedMessage -= receivedMessage;
+            _webView.OnReceivedMessage += onReceivedMessage;
+            receivedMessage = onReceivedMessage;
         }
     }
 

@@ -45,6 +45,8 @@ public class DeviceTests
         Token token = new FightGameData().MToken;
         Assert.Equal("a", token.lastPass);
         Assert.Equal(new[] { "b", "a" }, token.passList);
+        new FightGameData().SetCookie("c");
+        Assert.Equal(new[] { "b", "a", "c" }, new FightGameData().MToken.passList);
         Assert.Equal("comportalfightgame_Android", FightGameData.gameId);
         CookieSDKManager.Instance.SetToken("tokenA");
         token = new FightGameData().GetCookie();
@@ -77,6 +79,8 @@ public class DeviceTests
         model.InitPassFun("-|4,-|3,-|2,-|2,/|1", false);
         Assert.Equal(16, model.GetEncryptInt(5));
         Assert.Equal(5, model.GetDecryptInt(16));
+        model.InitPassFun("", true);
+        Assert.Equal(16, model.GetEncryptInt(16));
     }
 
     [Fact]
@@ -93,9 +97,16 @@ public class DeviceTests
         string saved = Path.Combine(Application.persistentDataPath, "test.png");
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(saved));
         Assert.Equal("share sheet: twitter (https://twitter.com/sampleapp) text T\t\nhttps://x.example/ image file://" + saved + "\n", log);
-        ShareManager.instance.ShowShareView(new ShareData { type = "line", title = "T", url = "u", appUrl = "market://line" });
+        ShareManager.instance.ShowShareView(new ShareData { type = "line", title = "T", url = "u", picture = "file://" + picture, appUrl = "market://line" });
         ShareManager.instance.StartApp("com.line", "com.market");
         Assert.Equal("share sheet: line (market://line) text T\t\nu image file://" + saved + "\n没有此平台！\nlauncher: start com.line, else open it in com.market\n", World.Log());
+        File.WriteAllBytes(picture + "2", new byte[] { 4, 5 });
+        ShareManager.instance.ShowShareView(new ShareData { type = "twitter", picture = "file://" + picture + "2" });
+        World.Until(() => World.Log().Contains("share sheet"));
+        Assert.Equal(new byte[] { 4, 5 }, File.ReadAllBytes(saved));
+        ShareManager.instance.ShowShareView(new ShareData { type = "twitter", picture = "file://" + picture + "3" });
+        World.Until(() => World.Log().Contains("picture.png3"));
+        Assert.Equal(new byte[] { 4, 5 }, File.ReadAllBytes(saved));
     }
 
     [Fact]

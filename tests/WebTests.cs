@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -24,6 +25,12 @@ public class WebTests
         WebManager.instance.HideWebView();
         Assert.False(view.shown);
         Assert.Null(GameObject.Find("FakeMid"));
+        UniWebView.ReceivedMessageDelegate handler = (webView, message) => { };
+        World.Play("net on");
+        WebManager.instance.OpenWebViewByGet(Home, handler, false);
+        World.Play("wait 0.1");
+        Assert.False(view.shown);
+        Assert.Equal(new Delegate[] { handler }, ((Delegate)typeof(UniWebView).GetField("OnReceivedMessage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).GetInvocationList());
     }
 
     [Fact]
@@ -54,8 +61,10 @@ public class WebTests
         Assert.Equal("", FightMatchData.iscup + FightMatchData.type);
         GameOver.instance.SubmitScore();
         Assert.Equal(NetworkPath.PostMatchScore, WebManager.instance._webView.url);
-        WebManager.instance.OpenWebViewByPost(null, "data");
+        WebManager.instance.OpenWebViewByPost(null, "data", null, false);
+        World.Play("wait 0.1");
         Assert.Contains("web view: post " + NetworkPath.PostMatchScore + " data", World.Log());
+        Assert.False(WebManager.instance._webView.shown);
     }
 
     [Fact]

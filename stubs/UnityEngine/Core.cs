@@ -204,12 +204,17 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            download = url.StartsWith("file://") ? File.ReadAllBytesAsync(new Uri(url).LocalPath) : http.GetByteArrayAsync(url);
+            download = url.StartsWith("file://") ? Task.Run(() => File.ReadAllBytesAsync(new Uri(url).LocalPath)) : http.GetByteArrayAsync(url);
         }
 
         public bool isDone
         {
             get { return download.IsCompleted; }
+        }
+
+        public string error
+        {
+            get { return download.IsFaulted ? download.Exception.InnerException.Message : null; }
         }
 
         public byte[] bytes
