@@ -67,8 +67,7 @@ public class WebManager : MonoBehaviour {
             _webView.SetBackgroundColor(new Color(1f, 1f, 1f, 0f));
             _webView.zoomEnable = false;
             _webView.url = url;
-            _webView.OnReceivedMessage += onReceivedMessage;
-            receivedMessage = onReceivedMessage;
+            SetReceivedMessage(onReceivedMessage);
             _webView.OnLoadBegin += OnLoadBegin;
             _webView.OnLoadComplete += OnLoadComplete;
             _webView.autoShowWhenLoadComplete = isShow;
@@ -178,8 +177,7 @@ public class WebManager : MonoBehaviour {
             _webView.SetBackgroundColor(new Color(1f, 1f, 1f, 0f));
             _webView.zoomEnable = false;
             _webView.url = url;
-            _webView.OnReceivedMessage += onReceivedMessage;
-            receivedMessage = onReceivedMessage;
+            SetReceivedMessage(onReceivedMessage);
             _webView.OnLoadBegin += OnLoadBegin;
             _webView.OnLoadComplete += OnLoadComplete;
             _webView.autoShowWhenLoadComplete = isShow;
