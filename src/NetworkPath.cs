@@ -28,9 +28,9 @@ public class NetworkPath
     //广告回调
     public const string AdReward = webServerUrl + "callback/advCallback";
     //积分兑换获取token
-    public const string Intergral = @"https://exchange.integral.ink/Exchange/ec/extoken.shtml?cid={0}&token={1}";
+    public const string Integral = @"https://exchange.integral.ink/Exchange/ec/extoken.shtml?cid={0}&token={1}";
       /// <summary>
-      /// Built on webServerUrl like every endpoint except Intergral, so changing the base address
+      /// Built on webServerUrl like every endpoint except Integral, so changing the base address
       /// moves it too.
       /// </summary>
       public const string LocalError = webServerUrl + "single/gobackGame";

@@ -52,18 +52,18 @@ public class PhotoManager
     {
         // Malformed base64 throws FormatException.
         byte[] buff = System.Convert.FromBase64String(base64);
-        Texture2D tex1 = BttetoPicByByte(buff);
+        Texture2D tex1 = ByteToPicByByte(buff);
         return tex1;
     }
     public Texture2D SaveMiniPhoto(string base64)
     {
         byte[] buff = System.Convert.FromBase64String(base64);
-        Texture2D tex1 = BttetoPicByByte(buff);
+        Texture2D tex1 = ByteToPicByByte(buff);
         return tex1;
     }
 
 
-    private Texture2D BttetoPic(string base64)
+    private Texture2D ByteToPic(string base64)
     {
         Texture2D tex1 = new Texture2D(600, 400);
         byte[] buff = System.Convert.FromBase64String(base64);
@@ -71,7 +71,7 @@ public class PhotoManager
         return tex1;
     }
 
-    public Texture2D BttetoPicByByte(byte[] bytes)
+    public Texture2D ByteToPicByByte(byte[] bytes)
     {
         // The 600x400 size is only initial. LoadImage resizes the texture to the decoded PNG/JPG
         // and returns false on unsupported data.

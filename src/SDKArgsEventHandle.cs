@@ -66,7 +66,7 @@ public class SDKArgsEventHandle : MonoBehaviour {
 			sdkMessage = "<color=#ff0000>奖励视频播放中报错</color>";
 			Debug.Log ("奖励视频播放中报错！");
 			if (!NetWorkManager.Instance.IsCanConnect (null)) {
-				SDKManager.instance.OpenWebByGet (WebManager.instance.GetLoaclUrl (), true);
+				SDKManager.instance.OpenWebByGet (WebManager.instance.GetLocalUrl (), true);
 				SDKManager.instance.isPlayingAds = false;
 				SDKManager.instance.isPointAds = false;
 			} else {
@@ -87,7 +87,7 @@ public class SDKArgsEventHandle : MonoBehaviour {
 			sdkMessage = "<color=#ff0000>奖励视频关闭</color>";
 			Debug.Log ("奖励视频关闭！");
 			if (!NetWorkManager.Instance.IsCanConnect (null)) {
-				SDKManager.instance.OpenWebByGet (WebManager.instance.GetLoaclUrl (), true);
+				SDKManager.instance.OpenWebByGet (WebManager.instance.GetLocalUrl (), true);
 				SDKManager.instance.isPlayingAds = false;
 				SDKManager.instance.isPointAds = false;
 				doNotCLOSED = false;
@@ -193,7 +193,7 @@ public class SDKArgsEventHandle : MonoBehaviour {
 	public void HasCompleted(string completed)
 	{
 		if (!NetWorkManager.Instance.IsCanConnect(null)) {
-			SDKManager.instance.OpenWebByGet (WebManager.instance.GetLoaclUrl (), true);
+			SDKManager.instance.OpenWebByGet (WebManager.instance.GetLocalUrl (), true);
 			SDKManager.instance.isPlayingAds = false;
 		} else if (completed == "true" && SDKManager.instance.noRewardAds) {
 			//完成奖励视频

@@ -18,13 +18,13 @@ public class UILoader : MonoBehaviour
             uiloader = new GameObject("uiloader", typeof(UILoader)).GetComponent<UILoader>();
         }
 
-        uiloader.StartCoroutine(uiloader.AsycLoadUI(type, onLoad));
+        uiloader.StartCoroutine(uiloader.AsyncLoadUI(type, onLoad));
     }
     /// <summary>
     /// Polls the request each frame; go is null when no prefab exists at "UI/" plus the type name,
     /// and the callback still receives it.
     /// </summary>
-    private IEnumerator AsycLoadUI(Type type, Action<GameObject> onLoad)
+    private IEnumerator AsyncLoadUI(Type type, Action<GameObject> onLoad)
     {
         ResourceRequest request = Resources.LoadAsync<GameObject>(uiPath + type.Name);
         while (!request.isDone)

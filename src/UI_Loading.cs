@@ -13,7 +13,7 @@ public class UI_Loading : MonoBehaviour
     private float time = 0;
     private float fps = 10f;
 
-    private int nowFram = 0;
+    private int nowFrame = 0;
 
     #region  游戏场景加载
     private AsyncOperation async;

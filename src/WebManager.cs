@@ -88,7 +88,7 @@ public class WebManager : MonoBehaviour {
     /// 获取本地加载页面地址
     /// </summary>
     /// <returns></returns>
-    public string GetLoaclUrl()
+    public string GetLocalUrl()
     {
         string path1 = "UniWebViewDemo/LoseAndError/nointer2048.html";
         return UniWebViewHelper.streamingAssetURLForPath(path1);
@@ -110,7 +110,7 @@ public class WebManager : MonoBehaviour {
         {
             //请求失败，进入错误页面
             Debug.LogError("进入本地错误页面");
-            string url = GetLoaclUrl();
+            string url = GetLocalUrl();
             SDKManager.instance.OpenWebByGet(url,true);
         }
     }
@@ -131,7 +131,7 @@ public class WebManager : MonoBehaviour {
             {
                 //请求失败，进入错误页面
                 Debug.LogError("网络连接状态：" + errorMessage);
-                string url = GetLoaclUrl();
+                string url = GetLocalUrl();
                 SDKManager.instance.OpenWebByGet(url, true);
             }
             

@@ -26,7 +26,7 @@
         public const string AdReward = webServerUrl + "callback/advCallback";
 
         //积分墙Callback
-        public const string Intergral = "https://exchange.offerwall.example/Exchange/ec/extoken.shtml?cid={0}&token={1}";
+        public const string Integral = "https://exchange.offerwall.example/Exchange/ec/extoken.shtml?cid={0}&token={1}";
 
         //Local Error Log
         public const string LocalError = webServerUrl + "single/gobackGame";
