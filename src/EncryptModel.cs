@@ -20,7 +20,7 @@ public class EncryptModel
     /// Written in the format InitPassFun parses; run as an encrypt chain it turns 5 into 16
     /// (5*1+2+2+3+4).
     /// </summary>
-    public string aaa = "*|1,+|2,+|2,+|3,+|4";
+    public string samplePassStr = "*|1,+|2,+|2,+|3,+|4";
 
 
 
@@ -58,7 +58,7 @@ public class EncryptModel
         string value = obj.ToString();
 
         //实例化RSA对象
-        int keySize = 245;
+        int maxBlockSize = 245;
 
         RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
         rsa.FromXmlString(FightGameData.Instance.mGameData.pubKey);
@@ -75,13 +75,13 @@ public class EncryptModel
         //对数据分段 加密，并存储到内存流中
         while (inputLen - offSet > 0)
         {
-            byte[] sub = new byte[keySize];
-            if (inputLen - offSet > keySize)
+            byte[] sub = new byte[maxBlockSize];
+            if (inputLen - offSet > maxBlockSize)
             {
                 #region 大数组位数大于密钥位数时
 
 
-                System.Array.Copy(valueBytes, offSet, sub, 0, keySize);
+                System.Array.Copy(valueBytes, offSet, sub, 0, maxBlockSize);
 
                 // false selects PKCS#1 v1.5 padding. Each output block is as long as the key, and
                 // blocks are concatenated, so the receiver splits by key length.
@@ -99,7 +99,7 @@ public class EncryptModel
             ms.Write(encryptedData, 0, encryptedData.Length);
             i++;
             // The offset always advances by whole chunks; only the last chunk may be shorter.
-            offSet = i * keySize;
+            offSet = i * maxBlockSize;
         }
         cache = ms.ToArray();
 

@@ -8,7 +8,7 @@ using DG.Tweening;
 public class SDKArgsEventHandle : MonoBehaviour {
 	public string sdkMessage = "";
 	public static SDKArgsEventHandle Instance;
-	private int tempEventStr;
+	private int eventCode;
 	public bool doNotCLOSED;
 	public string rewardLoadedAd;
 	public string insertLoadedAd;
@@ -29,8 +29,8 @@ public class SDKArgsEventHandle : MonoBehaviour {
 			string[] strResult = Regex.Split (eventStr, @"\|");
 			Debug.Log ("拆分结果为：" + strResult [0]);
 			Debug.Log ("拆分结果为：" + strResult [1]);
-			tempEventStr = Convert.ToInt32 (strResult [0]);
-			if (tempEventStr == 6) {
+			eventCode = Convert.ToInt32 (strResult [0]);
+			if (eventCode == 6) {
 				if ("112-303-b-1".Equals (strResult [1])) {
 					Debug.Log("空ID");
 				} else {
@@ -51,9 +51,9 @@ public class SDKArgsEventHandle : MonoBehaviour {
 				}
 			}
 		} else {
-			tempEventStr = Convert.ToInt32(eventStr);
+			eventCode = Convert.ToInt32(eventStr);
 		}
-		switch (tempEventStr){
+		switch (eventCode){
 		case 0:
 			sdkMessage = "<color=#ff0000>点击广告条</color>";
 			Debug.Log ("点击广告条！");

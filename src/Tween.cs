@@ -43,42 +43,42 @@ public static class Tween
     /// <summary>
     /// 트윈 컬러 함수
     /// </summary>
-    /// <param name="rect">색상을 조정할 Text</param>
+    /// <param name="text">색상을 조정할 Text</param>
     /// <param name="to">목표 색상</param>
     /// <param name="speed">이동할 값 또는 속도 (1이 초당 1의 속도)</param>
     /// <param name="onFinish">종료 이닛</param>
-    public static void TweenColor(this Text rect, Color to, float speed, System.Action onFinish = null)
+    public static void TweenColor(this Text text, Color to, float speed, System.Action onFinish = null)
     {
-        if (rect == null) return;
+        if (text == null) return;
 
         // As with position, one TweenColor per GameObject is reused across calls.
-        TweenColor tween = rect.gameObject.GetComponent<TweenColor>();
+        TweenColor tween = text.gameObject.GetComponent<TweenColor>();
         if (tween == null)
         {
-            tween = rect.gameObject.AddComponent<TweenColor>();
+            tween = text.gameObject.AddComponent<TweenColor>();
         }
-        tween.Init(rect, to, speed, onFinish);
+        tween.Init(text, to, speed, onFinish);
     }
 
     /// <summary>
     /// 트윈 밸류 함수.
     /// </summary>
-    /// <param name="rect">값을 표시할 Text</param>
+    /// <param name="text">값을 표시할 Text</param>
     /// <param name="from">시작값</param>
     /// <param name="to">끝값</param>
     /// <param name="speed">이동할 값 또는 속도 (1이 초당 1의 속도)</param>
     /// <param name="onFinish">종료 이닛</param>
-    public static void TweenValue(this Text rect, float from, float to, float speed, System.Action onFinish = null)
+    public static void TweenValue(this Text text, float from, float to, float speed, System.Action onFinish = null)
     {
-        if (rect == null) return;
+        if (text == null) return;
 
         // One TweenValue per GameObject is reused, so a new count re-initialises that component
         // with the new from value.
-        TweenValue tween = rect.gameObject.GetComponent<TweenValue>();
+        TweenValue tween = text.gameObject.GetComponent<TweenValue>();
         if (tween == null)
         {
-            tween = rect.gameObject.AddComponent<TweenValue>();
+            tween = text.gameObject.AddComponent<TweenValue>();
         }
-        tween.Init(rect, from, to, speed, onFinish);
+        tween.Init(text, from, to, speed, onFinish);
     }
 }

@@ -75,7 +75,7 @@ public class DeviceTests
         Assert.NotEqual(plain, crypted);
         Assert.Equal(plain, EncryptModel.UnCrypt(crypted));
         var model = new EncryptModel();
-        model.InitPassFun(model.aaa, true);
+        model.InitPassFun(model.samplePassStr, true);
         model.InitPassFun("-|4,-|3,-|2,-|2,/|1", false);
         Assert.Equal(16, model.GetEncryptInt(5));
         Assert.Equal(5, model.GetDecryptInt(16));
