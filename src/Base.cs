@@ -108,7 +108,7 @@ public class ViewBase<T> : Base where T : ViewBase<T>
         UILoader.Load(type, delegate (GameObject go) {
             Debug.Log(go.name + " is loaded!");
             // Throws if the prefab failed to load, because go is null.
-            GameObject obj = GameObject.Instantiate(go, uiRoot) as GameObject;
+            GameObject obj = GameObject.Instantiate(go, uiRoot);
             obj.name = go.name;
             T t = obj.GetComponent<T>();
             Base old = AddToQueue(t,typeof(T));

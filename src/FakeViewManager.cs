@@ -26,7 +26,7 @@ public class FakeViewManager : BaseView
     // Start is called before the first frame update
     void Start()
     {
-        AddButtonEvent(fakeMid.gameObject, OnClickResetWeb, null);
+        AddButtonEvent(fakeMid, OnClickResetWeb, null);
     }
 
     private void OnClickResetWeb(GameObject btn, object sender)

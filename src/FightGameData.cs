@@ -63,9 +63,7 @@ public class FightGameData
 
         m_Token.passList.Add(lastPass);
 
-        string setValue = null;
-        setValue = JsonUtility.ToJson(m_Token);
-        CookieSDKManager.Instance.SetToken(setValue);
+        CookieSDKManager.Instance.SetToken(JsonUtility.ToJson(m_Token));
     }
 
 

@@ -7,7 +7,7 @@ public class PhotoManager
 
     private AndroidJavaObject unityActivity;
 
-    private object m_PhotoManagerObj;
+    private AndroidJavaObject m_PhotoManagerObj;
 
     [DllImport("__Internal")]
     private static extern void SettingAvaterFormiOS(string strObjectName, string strFuncName, string strFileName);
@@ -45,21 +45,19 @@ public class PhotoManager
 
         Debug.Log("NativeHandle::SettingAvaterFormMobile no handle at this Modlue");
         if (m_PhotoManagerObj == null) { return; }
-        (m_PhotoManagerObj as AndroidJavaObject).Call("SettingAvaterFormMobile", unityActivity, strObjectName, strFuncName);
+        m_PhotoManagerObj.Call("SettingAvaterFormMobile", unityActivity, strObjectName, strFuncName);
     }
 
     public Texture2D SavePhoto(string base64)
     {
         // Malformed base64 throws FormatException.
         byte[] buff = System.Convert.FromBase64String(base64);
-        Texture2D tex1 = ByteToPicByByte(buff);
-        return tex1;
+        return ByteToPicByByte(buff);
     }
     public Texture2D SaveMiniPhoto(string base64)
     {
         byte[] buff = System.Convert.FromBase64String(base64);
-        Texture2D tex1 = ByteToPicByByte(buff);
-        return tex1;
+        return ByteToPicByByte(buff);
     }
 
 

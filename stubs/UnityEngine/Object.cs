@@ -85,11 +85,6 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
